@@ -337,7 +337,7 @@ public class GameLogic
         }
         if (p5 == null && p6 == null)
         {
-            if ((bm.IsWhiteTurn ? !CastlingMoved[2] : !CastlingMoved[4]) && leftRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
+            if ((bm.IsWhiteTurn ? !CastlingMoved[2] : !CastlingMoved[5]) && leftRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
             {
                 AllowedMoves[x + 2, y] = true;
                 bm.PossibleDraw = true;
