@@ -31,7 +31,6 @@ public static class PhotonNetwork
 
     public static PhotonPlayer player { get; } = new PhotonPlayer(true, -1);
     public static Room room { get; private set; }
-    public static bool connected { get { return connection != null; } }
     public static bool isMasterClient { get { return player.IsMasterClient; } }
 
     public static ServerSettings PhotonServerSettings
@@ -131,7 +130,7 @@ public static class PhotonNetwork
 
     private static void Handle(JsonObject m)
     {
-        string op = (string)m["op"]; System.Console.Error.WriteLine("DBG " + m.ToJsonString());
+        string op = (string)m["op"];
         PhotonPlayer sender = room?.Find((int?)m["actor"] ?? -1);
         if (op == "welcome")
         {
@@ -222,7 +221,7 @@ public static class PhotonNetwork
         if (node == null) return null;
         switch (node.GetValueKind())
         {
-            case JsonValueKind.Number: return node.AsValue().TryGetValue(out int i) ? i : (double)node;
+            case JsonValueKind.Number: return node.AsValue().TryGetValue(out int i) ? (object)i : (double)node;
             case JsonValueKind.String: return (string)node;
             default: return (bool)node;
         }

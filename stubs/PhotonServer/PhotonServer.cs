@@ -9,7 +9,7 @@ using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 
-public class GameRoom
+internal class GameRoom
 {
     public string Name;
     public int MaxPlayers, PlayerTtl, Master, NextActor = 1;
@@ -18,7 +18,7 @@ public class GameRoom
     public List<Peer> Players = new List<Peer>();
 }
 
-public class Peer
+internal class Peer
 {
     public int Actor;
     public bool Active = true;
@@ -77,7 +77,7 @@ public static class PhotonServer
         }
         catch (Exception)
         {
-            // The connection dropped: the player leaves as on Disconnect.
+            // The connection dropped; closing it is how a player leaves (Disconnect or its program ending).
         }
         lock (gate)
         {
@@ -148,10 +148,6 @@ public static class PhotonServer
         else if (op == "event")
         {
             Relay(room, peer, new JsonObject { ["op"] = "event", ["actor"] = peer.Actor, ["data"] = message["data"]?.DeepClone() });
-        }
-        else if (op == "leave")
-        {
-            Leave(peer);
         }
     }
 
