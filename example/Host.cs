@@ -113,18 +113,18 @@ public class Host
         switch (w[0])
         {
             case "click":
-                Input.mousePosition = new Vector3(Number(w[1]) + 0.5f, Number(w[2]) + 0.5f, 0);
+                Input.mousePosition = new Vector3(Number(w, 1) + 0.5f, Number(w, 2) + 0.5f, 0);
                 Input.SetMouseButtonDown(0);
                 break;
             case "drag":
                 Input.SetKey(KeyCode.Mouse1, true);
-                Input.SetAxis("Mouse X", Number(w[1]));
-                Input.SetAxis("Mouse Y", Number(w[2]));
+                Input.SetAxis("Mouse X", Number(w, 1));
+                Input.SetAxis("Mouse Y", Number(w, 2));
                 Frames.Run();
                 Input.SetKey(KeyCode.Mouse1, false);
                 break;
-            case "volume": UI.slider.value = Number(w[1]); break;
-            case "wait": Wait(Number(w[1])); break;
+            case "volume": UI.slider.value = Number(w, 1); break;
+            case "wait": Wait(Number(w, 1)); break;
             case "HotSeat": UI.HotSeat(); break;
             case "SinglePlayer": UI.SinglePlayer(); break;
             case "Online": UI.Online(); break;
@@ -139,9 +139,11 @@ public class Host
         soundPlayed = UI.soundPlayer.PlayCount != played;
     }
 
-    private static float Number(string s)
+    // A command's number; a missing or malformed one is a FormatException.
+    private static float Number(string[] w, int i)
     {
-        return float.Parse(s, CultureInfo.InvariantCulture);
+        if (i >= w.Length) throw new FormatException();
+        return float.Parse(w[i], CultureInfo.InvariantCulture);
     }
 
     // Frames paced in real time, so that network input can arrive meanwhile.
@@ -166,7 +168,7 @@ public class Host
             int x = (int)go.transform.position.x, y = (int)go.transform.position.z;
             if (mark != ' ' && x >= 0 && x < 8 && y >= 0 && y < 8 && marks[x, y] != '[') marks[x, y] = mark;
         }
-        StringBuilder s = new StringBuilder("   0  1  2  3  4  5  6  7\n");
+        StringBuilder s = new StringBuilder("  0  1  2  3  4  5  6  7\n");
         for (int y = 7; y >= 0; y--)
         {
             s.Append(y);

@@ -12,7 +12,14 @@ internal static class Program
         string line;
         while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
         {
-            host.Command(line.Trim());
+            try
+            {
+                host.Command(line.Trim());
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine("bad command: " + line);
+            }
             string next = host.Screen();
             if (next != screen) Console.Write("\n" + next);
             screen = next;

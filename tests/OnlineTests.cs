@@ -58,7 +58,7 @@ public class OnlineTests
             {
                 screen = here ? host.Screen() : otherOutput.ToString();
             }
-            screen = screen.Substring(Math.Max(0, screen.LastIndexOf("   0  1")));
+            screen = screen.Substring(Math.Max(0, screen.LastIndexOf("  0  1")));
             if (here) host.Command("wait 0.1");
             else Thread.Sleep(100);
         }

@@ -62,6 +62,10 @@ public class RulesTests
         Assert.IsTrue(bm.ChessPieces[7, 3].GetType() == typeof(Queen));
         Assert.IsTrue(bm.blackWins.activeSelf);
         Assert.IsFalse(bm.whiteWins.activeSelf);
+
+        // The computer, asked for the mated side, has no move to give.
+        Move none = new AlphaBeta().GetMove();
+        Assert.AreSame(none.firstPosition, none.secondPosition);
     }
 
     [UnityTest]
