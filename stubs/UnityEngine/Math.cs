@@ -174,10 +174,5 @@ namespace UnityEngine
         {
             return min < max ? random.Next(min, max) : min;
         }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)random.NextDouble() * (max - min);
-        }
     }
 }
