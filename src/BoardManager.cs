@@ -64,8 +64,8 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
     private int onlineMoveX = -1;
     private int onlineMoveY = -1;
     /// <summary>
-    /// Counts failed AI move attempts; after more than four failures the game is ended in favour of
-    /// the other side.
+    /// Counts failed AI move attempts since its last move; after more than four failures the game
+    /// is ended in favour of the other side.
     /// </summary>
     private int counter = 0;
 
@@ -124,6 +124,9 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
 
         // Online player join the party
         BothPlayerOnline = false;
+
+        // Failed AI moves of an earlier game do not count in this one
+        counter = 0;
 
         // Assume the game is paused
         IsPaused = true;
@@ -342,6 +345,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
                 }
 
             }
+            else counter = 0;
             
         }
 
@@ -384,6 +388,8 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
             // Will only show possible moves if the piece actually has some moves
             if (PossibleDraw)
             {
+                // An earlier selection gets its own material back before the new one is kept.
+                if (selectedChessPiece != null) selectedChessPiece.GetComponent<MeshRenderer>().material = previousMaterial;
                 selectedChessPiece = ChessPieces[posX, posY];
 
                 ShowHighlight();
@@ -467,9 +473,8 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
                 if ((IsWhiteTurn && logic.check[(int)Player.IsWhite]) ||
                             (!IsWhiteTurn && logic.check[(int)Player.IsBlack]))
                 {              
-                    // On checkmate this returns false without restoring the material, hiding
-                    // highlights or clearing the selection.
-                    if (logic.TestCheckmate(ChessPieces)) return false;
+                    // On checkmate the game ends, and the mating move is still made and reported.
+                    logic.TestCheckmate(ChessPieces);
                     
                 }
 
@@ -696,6 +701,9 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
 
         // disconnect from Photon Online Server
         PhotonNetwork.Disconnect();
+
+        // The next online game adds a turn manager of its own
+        if (turnManager != null) Destroy(turnManager);
 
         //Delete all the existing objects
         foreach(Piece piece in activeWhitePieces)

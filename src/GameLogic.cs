@@ -88,8 +88,9 @@ public class GameLogic
                     }
                     else
                     {
-                        // While in check, only the known checker is retested after the simulated
-                        // move, and capturing it counts as lifting the check.
+                        // While in check, the known checker is retested after the simulated move,
+                        // and capturing it counts as lifting the check; AvoidCheck then tests every
+                        // other attacker too (a pinned piece, a double check).
                         if (bm.IsWhiteTurn && check[0])
                         {
                             // The board is mutated here and must be restored by SimulateEnd before
@@ -110,6 +111,7 @@ public class GameLogic
                                 possibleMoves[x, y] = false;
                             }
                             chessPieces = SimulateEnd(posX, posY, x, y, chessPieces);
+                            if (!AvoidCheck(posX, posY, x, y, chessPieces)) possibleMoves[x, y] = false;
                         }
                         else if (!bm.IsWhiteTurn && check[1])
                         {
@@ -129,6 +131,7 @@ public class GameLogic
                                 possibleMoves[x, y] = false;
                             }
                             chessPieces = SimulateEnd(posX, posY, x, y, chessPieces);
+                            if (!AvoidCheck(posX, posY, x, y, chessPieces)) possibleMoves[x, y] = false;
                         }
                         else if (!AvoidCheck(posX, posY, x, y, chessPieces))
                         {
@@ -192,6 +195,11 @@ public class GameLogic
     {
         bool safe = true;
         chessPieces = SimulateStart(xPos, yPos, xMove, yMove, chessPieces);
+
+        // A captured piece's cell now holds the mover, whose TestCheck writes only the other
+        // side's flag, so a flag left from an earlier call must not be read as this move's.
+        simCheck[0] = false;
+        simCheck[1] = false;
 
         if (bm.IsWhiteTurn) // when white move check black
         {
@@ -327,9 +335,9 @@ public class GameLogic
 
         if (p1 == null && p2 == null && p3 == null)
         {
-            // The three squares toward x 1 must not be attacked; AvoidCheck restores the board
-            // after each test.
-            if ((bm.IsWhiteTurn ? !CastlingMoved[0] : !CastlingMoved[3]) && rightRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces) && AvoidCheck(x, y, x - 3, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
+            // The two squares the king crosses toward x 1 must not be attacked; AvoidCheck
+            // restores the board after each test.
+            if ((bm.IsWhiteTurn ? !CastlingMoved[0] : !CastlingMoved[3]) && rightRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the two locations the king needs to move
             {
                 AllowedMoves[x - 2, y] = true;
                 bm.PossibleDraw = true;
@@ -459,12 +467,19 @@ public class GameLogic
     }
 
     /// <summary>
-    /// Run after a move by the piece at x, y; it stores whether that piece checks the opposing
+    /// Run after a move by the piece at x, y; it stores whether that move checks the opposing
     /// king.
     /// </summary>
     public void IsCheck(int x, int y, Piece[,] chessPieces)
     {
         TestCheck(x, y, chessPieces);
+
+        // The move may also uncover a check by another piece of the same side.
+        foreach (Piece p in bm.IsWhiteTurn ? bm.ActiveWhitePieces : bm.ActiveBlackPieces)
+        {
+            if (simCheck[bm.IsWhiteTurn ? 1 : 0]) break;
+            TestCheck(p.PositionX, p.PositionY, chessPieces);
+        }
 
         // The turn flag has not yet switched here, so a white move updates black's check entry.
         if (bm.IsWhiteTurn)

@@ -64,19 +64,27 @@ public class Test
     {
         foreach (var manager in UnityEngine.Object.FindObjectsOfType<BoardManager>())
         {
-            UnityEngine.Object.Destroy(manager);
+            UnityEngine.Object.Destroy(manager.gameObject);
         }
         foreach (var chessman in UnityEngine.Object.FindObjectsOfType<Piece>())
         {
-            UnityEngine.Object.Destroy(chessman);
+            UnityEngine.Object.Destroy(chessman.gameObject);
         }
         foreach (var highlights in UnityEngine.Object.FindObjectsOfType<HighlightTiles>())
         {
-            UnityEngine.Object.Destroy(highlights);
+            UnityEngine.Object.Destroy(highlights.gameObject);
         }
         foreach (var userIF in UnityEngine.Object.FindObjectsOfType<UserInterface>())
         {
-            UnityEngine.Object.Destroy(userIF);
+            UnityEngine.Object.Destroy(userIF.gameObject);
+        }
+        foreach (var slider in UnityEngine.Object.FindObjectsOfType<Slider>())
+        {
+            UnityEngine.Object.Destroy(slider.gameObject);
+        }
+        foreach (var audio in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+        {
+            UnityEngine.Object.Destroy(audio.gameObject);
         }
         GameLogic.Instance = null;
     }
@@ -307,12 +315,14 @@ public class Test
 
         bm.SelectPiece(6, 0);
         bm.MoveSelectedPiece(5, 2);
-        bm.SelectPiece(3, 0);
-        bm.MoveSelectedPiece(3, 1);
+        bm.SelectPiece(3, 7);
+        bm.MoveSelectedPiece(3, 6);
 
+        // The black queen takes the bishop on (1,4) and from there attacks (5,0), which the king
+        // crosses when castling short.
         bm.SelectPiece(5, 0);
         bm.MoveSelectedPiece(1, 4);
-        bm.SelectPiece(3, 1);
+        bm.SelectPiece(3, 6);
         bm.MoveSelectedPiece(1, 4);
 
         bm.SelectPiece(4, 0);

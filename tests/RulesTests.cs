@@ -57,8 +57,9 @@ public class RulesTests
 
         Play(bm, 5, 1, 5, 2, 4, 6, 4, 4, 6, 1, 6, 3);
         bm.SelectPiece(3, 7);
-        // The mating move reports false, since the game ends with it.
-        Assert.IsFalse(bm.MoveSelectedPiece(7, 3));
+        // The mating move is made and reported, and the selection is dropped.
+        Assert.IsTrue(bm.MoveSelectedPiece(7, 3));
+        Assert.IsTrue(bm.SelectedChessPiece == null);
         Assert.IsTrue(bm.ChessPieces[7, 3].GetType() == typeof(Queen));
         Assert.IsTrue(bm.blackWins.activeSelf);
         Assert.IsFalse(bm.whiteWins.activeSelf);
@@ -66,6 +67,71 @@ public class RulesTests
         // The computer, asked for the mated side, has no move to give.
         Move none = new AlphaBeta().GetMove();
         Assert.AreSame(none.firstPosition, none.secondPosition);
+    }
+
+    [UnityTest]
+    public IEnumerator APinnedPieceMayNotTakeTheChecker()
+    {
+        BoardManager bm = CreateBoard();
+        yield return null;
+
+        // The queen on (4,3) checks along the file; the bishop on (1,3) pins the knight on (3,1).
+        Play(bm, 4, 1, 4, 3, 3, 6, 3, 4, 4, 3, 3, 4, 3, 7, 3, 4, 3, 1, 3, 3, 4, 6, 4, 5,
+            1, 0, 3, 1, 5, 7, 1, 3, 0, 1, 0, 2, 3, 4, 4, 3);
+        bm.SelectPiece(3, 1);
+        Assert.IsFalse(bm.MoveSelectedPiece(4, 3));
+        Assert.IsTrue(bm.ChessPieces[4, 3].GetType() == typeof(Queen));
+    }
+
+    [UnityTest]
+    public IEnumerator NoCastlingOutOfADiscoveredCheck()
+    {
+        BoardManager bm = CreateBoard();
+        yield return null;
+
+        // The knight leaving (1,4) uncovers the queen on (0,3), which checks the king on (4,7).
+        Play(bm, 1, 0, 0, 2, 3, 6, 3, 4, 0, 2, 1, 4, 6, 6, 6, 5, 2, 1, 2, 2, 5, 7, 6, 6,
+            3, 0, 0, 3, 6, 7, 5, 5, 1, 4, 3, 3);
+        bm.SelectPiece(4, 7);
+        Assert.IsFalse(bm.MoveSelectedPiece(6, 7));
+        Assert.IsTrue(bm.ChessPieces[4, 7].GetType() == typeof(King));
+    }
+
+    [UnityTest]
+    public IEnumerator ACaptureIsAllowedAfterAKingWithNoMoveWasClicked()
+    {
+        BoardManager bm = CreateBoard();
+        yield return null;
+
+        // The knight on (4,4) guards (3,6), the king's only square; the bishop on (4,5) may
+        // still take the first listed white piece, the pawn on (0,1).
+        Play(bm, 6, 0, 5, 2, 3, 6, 3, 5, 5, 2, 4, 4, 2, 7, 4, 5, 7, 1, 7, 2);
+        bm.SelectPiece(4, 7);
+        Assert.IsTrue(bm.SelectedChessPiece == null);
+        bm.SelectPiece(4, 5);
+        Assert.IsTrue(bm.MoveSelectedPiece(0, 1));
+    }
+
+    [UnityTest]
+    public IEnumerator FailedComputerMovesOfAnEarlierGameDoNotEndTheNext()
+    {
+        BoardManager bm = CreateBoard();
+        yield return null;
+
+        // Four moves refused in the computer's turn; a fifth in the same game would end it.
+        bm.IsSinglePlayer = true;
+        Play(bm, 4, 1, 4, 3);
+        for (int i = 0; i < 4; i++)
+        {
+            bm.SelectPiece(4, 6);
+            bm.MoveSelectedPiece(5, 3);
+        }
+        bm.Reset();
+        bm.IsSinglePlayer = true;
+        Play(bm, 4, 1, 4, 3);
+        bm.SelectPiece(4, 6);
+        bm.MoveSelectedPiece(5, 3);
+        Assert.IsFalse(bm.whiteWins.activeSelf);
     }
 
     [UnityTest]
