@@ -330,14 +330,14 @@ public class GameLogic
         Piece p5 = chessPieces[5, y];
         Piece p6 = chessPieces[6, y];
 
-        bool rightRook = chessPieces[0, y] != null && ((bm.IsWhiteTurn == chessPieces[0, y].isWhite) && (chessPieces[0, y].GetType() == typeof(Rook)));
-        bool leftRook = chessPieces[7, y] != null && ((bm.IsWhiteTurn == chessPieces[7, y].isWhite) && (chessPieces[7, y].GetType() == typeof(Rook)));
+        bool queensideRook = chessPieces[0, y] != null && ((bm.IsWhiteTurn == chessPieces[0, y].isWhite) && (chessPieces[0, y].GetType() == typeof(Rook)));
+        bool kingsideRook = chessPieces[7, y] != null && ((bm.IsWhiteTurn == chessPieces[7, y].isWhite) && (chessPieces[7, y].GetType() == typeof(Rook)));
 
         if (p1 == null && p2 == null && p3 == null)
         {
             // The two squares the king crosses toward x 1 must not be attacked; AvoidCheck
             // restores the board after each test.
-            if ((bm.IsWhiteTurn ? !CastlingMoved[0] : !CastlingMoved[3]) && rightRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the two locations the king needs to move
+            if ((bm.IsWhiteTurn ? !CastlingMoved[0] : !CastlingMoved[3]) && queensideRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the two locations the king needs to move
             {
                 AllowedMoves[x - 2, y] = true;
                 bm.PossibleDraw = true;
@@ -345,7 +345,7 @@ public class GameLogic
         }
         if (p5 == null && p6 == null)
         {
-            if ((bm.IsWhiteTurn ? !CastlingMoved[2] : !CastlingMoved[5]) && leftRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
+            if ((bm.IsWhiteTurn ? !CastlingMoved[2] : !CastlingMoved[5]) && kingsideRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
             {
                 AllowedMoves[x + 2, y] = true;
                 bm.PossibleDraw = true;
@@ -360,8 +360,8 @@ public class GameLogic
     public void CastlingRook(int x, int y)
     {
         Piece rook;
-        int startRook;
-        int offsetRook;
+        int queensideRookX;
+        int kingsideRookX;
 
         if (bm.IsWhiteTurn) // this whole method has static value instead of just looking up piece position it only does if both rook and king has played no roles yet.
         {
@@ -371,20 +371,20 @@ public class GameLogic
             {
                 rook = bm.ChessPieces[0, y];
                 // The rook is at x 0, so 0 + 3 = 3.
-                startRook = rook.PositionX + 3;
-                rook.transform.position = new Vector3(startRook + bm.OFFSET, 0, y + bm.OFFSET);
-                rook.UpdatePosition(startRook, y);
-                bm.ChessPieces[startRook, y] = rook;
+                queensideRookX = rook.PositionX + 3;
+                rook.transform.position = new Vector3(queensideRookX + bm.OFFSET, 0, y + bm.OFFSET);
+                rook.UpdatePosition(queensideRookX, y);
+                bm.ChessPieces[queensideRookX, y] = rook;
                 bm.ChessPieces[0, y] = null;
             }
             else if (!CastlingMoved[1] && !CastlingMoved[2] && (x == bm.SelectedChessPiece.PositionX + 2))
             {
                 rook = bm.ChessPieces[7, y];
                 // The rook is at x 7, so 7 - 2 = 5.
-                offsetRook = rook.PositionX - 2;
-                rook.transform.position = new Vector3(offsetRook + bm.OFFSET, 0, y + bm.OFFSET);
-                rook.UpdatePosition(offsetRook, y);
-                bm.ChessPieces[offsetRook, y] = rook;
+                kingsideRookX = rook.PositionX - 2;
+                rook.transform.position = new Vector3(kingsideRookX + bm.OFFSET, 0, y + bm.OFFSET);
+                rook.UpdatePosition(kingsideRookX, y);
+                bm.ChessPieces[kingsideRookX, y] = rook;
                 bm.ChessPieces[7, y] = null;
             }
             // Any castling attempt marks the whole side as moved, so it can castle only once.
@@ -397,19 +397,19 @@ public class GameLogic
             if (!CastlingMoved[3] && !CastlingMoved[4] && (x == bm.SelectedChessPiece.PositionX - 2))
             {
                 rook = bm.ChessPieces[0, y];
-                startRook = rook.PositionX + 3;
-                rook.transform.position = new Vector3(startRook + bm.OFFSET, 0, y + bm.OFFSET);
-                rook.UpdatePosition(startRook, y);
-                bm.ChessPieces[startRook, y] = rook;
+                queensideRookX = rook.PositionX + 3;
+                rook.transform.position = new Vector3(queensideRookX + bm.OFFSET, 0, y + bm.OFFSET);
+                rook.UpdatePosition(queensideRookX, y);
+                bm.ChessPieces[queensideRookX, y] = rook;
                 bm.ChessPieces[0, y] = null;
             }
             else if (!CastlingMoved[4] && !CastlingMoved[5] && (x == bm.SelectedChessPiece.PositionX + 2))
             {
                 rook = bm.ChessPieces[7, y];
-                offsetRook = rook.PositionX - 2;
-                rook.transform.position = new Vector3(offsetRook + bm.OFFSET, 0, y + bm.OFFSET);
-                rook.UpdatePosition(offsetRook, y);
-                bm.ChessPieces[offsetRook, y] = rook;
+                kingsideRookX = rook.PositionX - 2;
+                rook.transform.position = new Vector3(kingsideRookX + bm.OFFSET, 0, y + bm.OFFSET);
+                rook.UpdatePosition(kingsideRookX, y);
+                bm.ChessPieces[kingsideRookX, y] = rook;
                 bm.ChessPieces[7, y] = null;
             }
             CastlingMoved[3] = true;
