@@ -146,7 +146,7 @@ public class GameLogic
         // Castling's own AvoidCheck calls.
         if (chessPieces[posX, posY].GetType() == typeof(King))
         {
-            if ((bm.IsWhiteTurn && !check[0] && !CastlingMoved[1]) || (!bm.IsWhiteTurn && !check[1] && !CastlingMoved[4]))
+            if ((bm.IsWhiteTurn && !check[0] && !CastlingMoved[(int)CastlingLogic.WhiteKing]) || (!bm.IsWhiteTurn && !check[1] && !CastlingMoved[(int)CastlingLogic.BlackKing]))
             {
                 possibleMoves = Castling(posX, posY, possibleMoves, chessPieces);
             }
@@ -337,7 +337,7 @@ public class GameLogic
         {
             // The two squares the king crosses toward x 1 must not be attacked; AvoidCheck
             // restores the board after each test.
-            if ((bm.IsWhiteTurn ? !CastlingMoved[0] : !CastlingMoved[3]) && queensideRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the two locations the king needs to move
+            if ((bm.IsWhiteTurn ? !CastlingMoved[(int)CastlingLogic.WhiteQR] : !CastlingMoved[(int)CastlingLogic.BlackQR]) && queensideRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the two locations the king needs to move
             {
                 AllowedMoves[x - 2, y] = true;
                 bm.PossibleDraw = true;
@@ -345,7 +345,7 @@ public class GameLogic
         }
         if (p5 == null && p6 == null)
         {
-            if ((bm.IsWhiteTurn ? !CastlingMoved[2] : !CastlingMoved[5]) && kingsideRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
+            if ((bm.IsWhiteTurn ? !CastlingMoved[(int)CastlingLogic.WhiteKR] : !CastlingMoved[(int)CastlingLogic.BlackKR]) && kingsideRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
             {
                 AllowedMoves[x + 2, y] = true;
                 bm.PossibleDraw = true;
@@ -367,7 +367,7 @@ public class GameLogic
         {
             // Compares against the king's position before it moves, so this must run before the
             // king is updated.
-            if (!CastlingMoved[0] && !CastlingMoved[1] && (x == bm.SelectedChessPiece.PositionX - 2))
+            if (!CastlingMoved[(int)CastlingLogic.WhiteQR] && !CastlingMoved[(int)CastlingLogic.WhiteKing] && (x == bm.SelectedChessPiece.PositionX - 2))
             {
                 rook = bm.ChessPieces[0, y];
                 // The rook is at x 0, so 0 + 3 = 3.
@@ -377,7 +377,7 @@ public class GameLogic
                 bm.ChessPieces[queensideRookX, y] = rook;
                 bm.ChessPieces[0, y] = null;
             }
-            else if (!CastlingMoved[1] && !CastlingMoved[2] && (x == bm.SelectedChessPiece.PositionX + 2))
+            else if (!CastlingMoved[(int)CastlingLogic.WhiteKing] && !CastlingMoved[(int)CastlingLogic.WhiteKR] && (x == bm.SelectedChessPiece.PositionX + 2))
             {
                 rook = bm.ChessPieces[7, y];
                 // The rook is at x 7, so 7 - 2 = 5.
@@ -388,13 +388,13 @@ public class GameLogic
                 bm.ChessPieces[7, y] = null;
             }
             // Any castling attempt marks the whole side as moved, so it can castle only once.
-            CastlingMoved[0] = true;
-            CastlingMoved[1] = true;
-            CastlingMoved[2] = true;
+            CastlingMoved[(int)CastlingLogic.WhiteQR] = true;
+            CastlingMoved[(int)CastlingLogic.WhiteKing] = true;
+            CastlingMoved[(int)CastlingLogic.WhiteKR] = true;
         }
         if (!bm.IsWhiteTurn)
         {
-            if (!CastlingMoved[3] && !CastlingMoved[4] && (x == bm.SelectedChessPiece.PositionX - 2))
+            if (!CastlingMoved[(int)CastlingLogic.BlackQR] && !CastlingMoved[(int)CastlingLogic.BlackKing] && (x == bm.SelectedChessPiece.PositionX - 2))
             {
                 rook = bm.ChessPieces[0, y];
                 queensideRookX = rook.PositionX + 3;
@@ -403,7 +403,7 @@ public class GameLogic
                 bm.ChessPieces[queensideRookX, y] = rook;
                 bm.ChessPieces[0, y] = null;
             }
-            else if (!CastlingMoved[4] && !CastlingMoved[5] && (x == bm.SelectedChessPiece.PositionX + 2))
+            else if (!CastlingMoved[(int)CastlingLogic.BlackKing] && !CastlingMoved[(int)CastlingLogic.BlackKR] && (x == bm.SelectedChessPiece.PositionX + 2))
             {
                 rook = bm.ChessPieces[7, y];
                 kingsideRookX = rook.PositionX - 2;
@@ -412,9 +412,9 @@ public class GameLogic
                 bm.ChessPieces[kingsideRookX, y] = rook;
                 bm.ChessPieces[7, y] = null;
             }
-            CastlingMoved[3] = true;
-            CastlingMoved[4] = true;
-            CastlingMoved[5] = true;
+            CastlingMoved[(int)CastlingLogic.BlackQR] = true;
+            CastlingMoved[(int)CastlingLogic.BlackKing] = true;
+            CastlingMoved[(int)CastlingLogic.BlackKR] = true;
         }
     }
 
