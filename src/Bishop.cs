@@ -6,7 +6,7 @@ public class Bishop : Piece
     /// Four diagonals, as the queen's; each ray stops at the first piece, and includes it only if it
     /// is an enemy.
     /// </summary>
-    public override bool[,] PotentialDraw()
+    public override bool[,] PossibleMoves()
     {
         bool[,] p = new bool[8, 8];
         BoardManager boardIns = BoardManager.Instance;

@@ -80,7 +80,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
     /// capture is possible.
     /// </summary>
     public int[] EnPassant { get; set; }
-    public bool PossibleDraw { get; set; }
+    public bool HasPossibleMove { get; set; }
     public bool IsWhiteTurn { get; set; }
     public bool IsHotSeat { get; set; }
     public bool IsPaused { get; set; }
@@ -356,7 +356,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
     {
 
         // to verify if at least one of the pieces are able to move
-         PossibleDraw = false;
+         HasPossibleMove = false;
 
         if (ChessPieces[posX, posY] != null 
                                         && (ChessPieces[posX, posY].isWhite == IsWhiteTurn))
@@ -365,7 +365,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
 
             // The piece's raw moves are filtered by GameLogic, which is expected to drop moves
             // that would leave its own king in check.
-            ValidMoves = ChessPieces[posX, posY].PotentialDraw();
+            ValidMoves = ChessPieces[posX, posY].PossibleMoves();
 
             original = logic.VerifyPossibleMoves(posX, posY, ValidMoves, ChessPieces);
 
@@ -379,14 +379,14 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
                 {
                     if (ValidMoves[i, j])
                     {
-                        PossibleDraw = true;
+                        HasPossibleMove = true;
                     }
                 }
             }
             
 
             // Will only show possible moves if the piece actually has some moves
-            if (PossibleDraw)
+            if (HasPossibleMove)
             {
                 // An earlier selection gets its own material back before the new one is kept.
                 if (selectedChessPiece != null) selectedChessPiece.GetComponent<MeshRenderer>().material = previousMaterial;

@@ -245,9 +245,9 @@ public class GameLogic
 
         if (piece != null)
         {
-            // PotentialDraw reads BoardManager.Instance.ChessPieces rather than the passed array,
+            // PossibleMoves reads BoardManager.Instance.ChessPieces rather than the passed array,
             // so the simulated board must be that same array.
-            bool[,] possibleMove = piece.PotentialDraw();
+            bool[,] possibleMove = piece.PossibleMoves();
 
             for (int h = 0; h < 8; h++)
             {
@@ -255,7 +255,7 @@ public class GameLogic
                 {
                     // Each square visited resets the flag, so only the exit below on finding the
                     // king keeps it true.
-                    if (possibleMove[k, h] && (chessPieces[k, h] != null)) //checks if any unit has a possible draw, any knows if a unit has won or lost, white vs black
+                    if (possibleMove[k, h] && (chessPieces[k, h] != null)) //checks if any unit has a possible move, any knows if a unit has won or lost, white vs black
                     {
                         if (piece.isWhite)
                         {
@@ -340,7 +340,7 @@ public class GameLogic
             if ((bm.IsWhiteTurn ? !CastlingMoved[(int)CastlingLogic.WhiteQR] : !CastlingMoved[(int)CastlingLogic.BlackQR]) && queensideRook && AvoidCheck(x, y, x - 1, y, chessPieces) && AvoidCheck(x, y, x - 2, y, chessPieces)) //checks if left side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the two locations the king needs to move
             {
                 AllowedMoves[x - 2, y] = true;
-                bm.PossibleDraw = true;
+                bm.HasPossibleMove = true;
             }
         }
         if (p5 == null && p6 == null)
@@ -348,7 +348,7 @@ public class GameLogic
             if ((bm.IsWhiteTurn ? !CastlingMoved[(int)CastlingLogic.WhiteKR] : !CastlingMoved[(int)CastlingLogic.BlackKR]) && kingsideRook && AvoidCheck(x, y, x + 1, y, chessPieces) && AvoidCheck(x, y, x + 2, y, chessPieces)) //checks if right side are correct and if the rook and king hasn't moved yet and if there are no pieces between and if king is not hit at one of the three locations pieces needs to move
             {
                 AllowedMoves[x + 2, y] = true;
-                bm.PossibleDraw = true;
+                bm.HasPossibleMove = true;
             }
         }
         return AllowedMoves;
@@ -433,7 +433,7 @@ public class GameLogic
             {
                 // The side's piece list is iterated while VerifyPossibleMoves simulates moves,
                 // which only changes the board array and not the list.
-                possibleMoves = VerifyPossibleMoves(p.PositionX, p.PositionY, p.PotentialDraw(), chessPieces);
+                possibleMoves = VerifyPossibleMoves(p.PositionX, p.PositionY, p.PossibleMoves(), chessPieces);
                 for (int x = 0; x < 8; x++)
                 {
                     for (int y = 0; y < 8; y++)
@@ -447,7 +447,7 @@ public class GameLogic
         {
             foreach (Piece p in bm.ActiveBlackPieces)
             {
-                possibleMoves = VerifyPossibleMoves(p.PositionX, p.PositionY, p.PotentialDraw(), chessPieces);
+                possibleMoves = VerifyPossibleMoves(p.PositionX, p.PositionY, p.PossibleMoves(), chessPieces);
                 for (int x = 0; x < 8; x++)
                 {
                     for (int y = 0; y < 8; y++)

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class King : Piece
 {
-    public override bool[,] PotentialDraw()
+    public override bool[,] PossibleMoves()
     {
         bool[,] p = new bool[8, 8];
         Piece comparePiece;

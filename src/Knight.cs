@@ -17,7 +17,7 @@ public class Knight : Piece
             }
         }
     }
-    public override bool[,] PotentialDraw()
+    public override bool[,] PossibleMoves()
     {
         bool[,] p = new bool[8, 8];
 

@@ -16,14 +16,14 @@ public class MoveFactory
 
     /// <summary>
     /// Builds legal moves from the tile board; boardAI must be in sync with BoardManager, because
-    /// PotentialDraw reads that board.
+    /// PossibleMoves reads that board.
     /// </summary>
     public List<Move> GetMoves(Piece piece, Vector2 position)
     {
         List<Move> moves = new List<Move>();
         bool[,] verifiedMove = new bool[8, 8];
         Piece[,] tmpPieces = new Piece[8, 8];
-        verifiedMove = piece.PotentialDraw();
+        verifiedMove = piece.PossibleMoves();
 
         // Adding the current chessBoard tilesPieces to the already made Piece[,] array.
         for (int x = 0; x < 8; x++)

@@ -6,7 +6,7 @@ public class Pawn : Piece
     /// Forward moves for white, with the black branch mirrored; diagonals count both captures and
     /// the en passant square.
     /// </summary>
-    public override bool[,] PotentialDraw()
+    public override bool[,] PossibleMoves()
     {
         bool[,] p = new bool[8, 8];
 

@@ -33,7 +33,7 @@ public abstract class Piece : MonoBehaviour
     /// Returns pseudo-legal targets on an 8x8 grid, without checking whether the own king is left
     /// in check.
     /// </summary>
-    public abstract bool[,] PotentialDraw();
+    public abstract bool[,] PossibleMoves();
 
     public playerColor Player
     {

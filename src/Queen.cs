@@ -7,7 +7,7 @@ public class Queen : Piece
     /// Rook lines plus four diagonals; each ray stops at the first piece, and includes it only if
     /// it is an enemy.
     /// </summary>
-    public override bool[,] PotentialDraw()
+    public override bool[,] PossibleMoves()
     {
         bool[,] p = new bool[8, 8];
 

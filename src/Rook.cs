@@ -6,7 +6,7 @@ public class Rook : Piece
     /// Four straight rays, each ending at the board edge or the first piece, which is kept only if
     /// it is an enemy.
     /// </summary>
-    public override bool[,] PotentialDraw()
+    public override bool[,] PossibleMoves()
     {
         bool[,] p = new bool[8, 8];
         bool moveRange = true;
