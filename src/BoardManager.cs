@@ -361,15 +361,11 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
         if (ChessPieces[posX, posY] != null 
                                         && (ChessPieces[posX, posY].isWhite == IsWhiteTurn))
         {
-            bool[,] original = new bool[8, 8];
-
             // The piece's raw moves are filtered by GameLogic, which is expected to drop moves
             // that would leave its own king in check.
             ValidMoves = ChessPieces[posX, posY].PossibleMoves();
 
-            original = logic.VerifyPossibleMoves(posX, posY, ValidMoves, ChessPieces);
-
-            ValidMoves = original;
+            ValidMoves = logic.VerifyPossibleMoves(posX, posY, ValidMoves, ChessPieces);
 
             // to ensure that the ai has a move to do
             

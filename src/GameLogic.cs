@@ -425,7 +425,7 @@ public class GameLogic
     public bool TestCheckmate(Piece[,] chessPieces)
     {
         bool noPossibleMoves = true;
-        bool[,] possibleMoves = new bool[8, 8];
+        bool[,] possibleMoves;
 
         if (bm.IsWhiteTurn)
         {

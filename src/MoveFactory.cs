@@ -7,7 +7,7 @@ public class MoveFactory
     private GameLogic logic = GameLogic.Instance;
 
     // The Tile's current piece when AI makes the move.
-    private Tile[,] boardAI = new Tile[8, 8];
+    private Tile[,] boardAI;
 
     public MoveFactory(Board board)
     {
@@ -21,9 +21,8 @@ public class MoveFactory
     public List<Move> GetMoves(Piece piece, Vector2 position)
     {
         List<Move> moves = new List<Move>();
-        bool[,] verifiedMove = new bool[8, 8];
+        bool[,] verifiedMove = piece.PossibleMoves();
         Piece[,] tmpPieces = new Piece[8, 8];
-        verifiedMove = piece.PossibleMoves();
 
         // Adding the current chessBoard tilesPieces to the already made Piece[,] array.
         for (int x = 0; x < 8; x++)
