@@ -24,7 +24,7 @@ public class ConnectOnline : Photon.PunBehaviour {
         {
             // The master client picks white or black at random, with black included in the range
             // through the +1.
-            PhotonNetwork.player.SetTeam((PunTeams.Team)(byte)Random.Range((int)(PunTeams.Team.white), (int)(PunTeams.Team.black + 1)));
+            PhotonNetwork.player.SetTeam((PunTeams.Team)Random.Range((int)PunTeams.Team.white, (int)PunTeams.Team.black + 1));
         }
         
         // Check if the team of the other master player has been set, if it has, then it will assume the rest
