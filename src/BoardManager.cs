@@ -67,7 +67,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
     /// Counts failed AI move attempts since its last move; after more than four failures the game
     /// is ended in favour of the other side.
     /// </summary>
-    private int counter = 0;
+    private int failedAIMoves = 0;
 
     /// <summary>
     /// Pieces sit at cell centres, so cell (3, 2) is placed at world (3.5, 0, 2.5).
@@ -126,7 +126,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
         BothPlayerOnline = false;
 
         // Failed AI moves of an earlier game do not count in this one
-        counter = 0;
+        failedAIMoves = 0;
 
         // Assume the game is paused
         IsPaused = true;
@@ -337,7 +337,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
             {
                 // this will avoid an unnecessary error check and trying to
                 // capture a king by a bishop or rook
-                if (counter <= 3) counter++;
+                if (failedAIMoves <= 3) failedAIMoves++;
                 else
                 {
                     isPlayerTurn = true;
@@ -345,7 +345,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
                 }
 
             }
-            else counter = 0;
+            else failedAIMoves = 0;
             
         }
 
@@ -494,7 +494,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
                 // is unable to do a submitted move it will look for another and resubmit it
                 if(!isPlayerTurn && IsSinglePlayer)
                 {
-                    if (counter <= 3) counter++;
+                    if (failedAIMoves <= 3) failedAIMoves++;
                     else
                     {
                         isPlayerTurn = true;

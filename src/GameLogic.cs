@@ -10,8 +10,8 @@ public class GameLogic
 
     // File for checkmate logic for playing locally and ability to cancel moves if they create a check on the board.
 
-    private Piece savePiece1;
-    private Piece savePiece2;
+    private Piece savedMover;
+    private Piece savedTarget;
 
     /// <summary>
     /// Flags set by CastlingRook: 0-2 are white (rook at x 0, king, rook at x 7), 3-5 the same for
@@ -160,10 +160,10 @@ public class GameLogic
     /// </summary>
     public Piece[,] SimulateStart(int startX, int startY, int moveX, int moveY, Piece[,] chessPieces) // simulate move before delete pieces, for when checkmate to calculate multiple positions
     {
-        savePiece1 = chessPieces[startX, startY];
-        savePiece2 = chessPieces[moveX, moveY];
+        savedMover = chessPieces[startX, startY];
+        savedTarget = chessPieces[moveX, moveY];
 
-        chessPieces[moveX, moveY] = savePiece1;
+        chessPieces[moveX, moveY] = savedMover;
         chessPieces[moveX, moveY].UpdatePosition(moveX, moveY);
         chessPieces[startX, startY] = null;
 
@@ -176,12 +176,12 @@ public class GameLogic
     /// </summary>
     public Piece[,] SimulateEnd(int startX, int startY, int moveX, int moveY, Piece[,] chessPieces) // simulate move after deleted pieces, after checkmate calculations
     {
-        chessPieces[moveX, moveY] = savePiece2;
+        chessPieces[moveX, moveY] = savedTarget;
         if (chessPieces[moveX, moveY] != null)
         {
             chessPieces[moveX, moveY].UpdatePosition(moveX, moveY);
         }
-        chessPieces[startX, startY] = savePiece1;
+        chessPieces[startX, startY] = savedMover;
         chessPieces[startX, startY].UpdatePosition(startX, startY);
 
         return chessPieces;
