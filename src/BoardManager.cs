@@ -132,8 +132,8 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
         IsPaused = true;
 
         // Setting up the check for who player is in check
-        logic.check[0] = false;
-        logic.check[1] = false;
+        logic.check[(int)Player.IsWhite] = false;
+        logic.check[(int)Player.IsBlack] = false;
 
         // Setting up castling array
         logic.CastlingMoved = new bool[6];
@@ -753,7 +753,7 @@ public class BoardManager : MonoBehaviour, IPunTurnManagerCallbacks
         }
     }
 
-    // Convert Teg Color
+    // Convert Team Color
     private bool ConvertTeamColor(PunTeams.Team team)
     {
         return team == PunTeams.Team.white;
