@@ -41,7 +41,7 @@ public class Rook : Piece
             }
         }
 
-        // u2
+        // right
         moveRange = true;
         n = this.PositionX;
 
@@ -99,7 +99,7 @@ public class Rook : Piece
             }
         }
 
-        // d2
+        // left
         moveRange = true;
         n = this.PositionX;
 
