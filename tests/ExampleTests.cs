@@ -1,4 +1,4 @@
-// Tests of the game's jobs through the scene the example builds, driven by its commands as the program is.
+// Tests of the game through the scene the example builds, driven by its commands as the program is.
 using System.Diagnostics;
 using NUnit.Framework;
 using UnityEngine;
